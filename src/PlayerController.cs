@@ -938,7 +938,7 @@ public class PlayerController : MonoBehaviour {
             if (ParkedCars == 0)
             {
                 GameObject.FindGameObjectWithTag("CarCam").SetActive(false);
-                Jeeps.transform.FindChild("Jeep1Cam").gameObject.SetActive(true);
+                Jeeps.transform.FindChild("jeep1Cam").gameObject.SetActive(true);
                 Jeeps.transform.FindChild("Jeep1").GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
                 Jeeps.transform.FindChild("Jeep1").GetComponent<RCC_CarControllerV3>().enabled = true;
                 Jeeps.transform.FindChild("Jeep1").transform.FindChild("Arrow").gameObject.SetActive(true);
@@ -1168,7 +1168,7 @@ public class PlayerController : MonoBehaviour {
             if (ParkedCars == 0)
             {
                 GameObject.FindGameObjectWithTag("CarCam").SetActive(false);
-                Jeeps.transform.FindChild("Jeep1Cam").gameObject.SetActive(true);
+                Jeeps.transform.FindChild("jeep1Cam").gameObject.SetActive(true);
                 Jeeps.transform.FindChild("Jeep1").GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
                 Jeeps.transform.FindChild("Jeep1").GetComponent<RCC_CarControllerV3>().enabled = true;
                 Jeeps.transform.FindChild("Jeep1").transform.FindChild("Arrow").gameObject.SetActive(true);
@@ -1231,7 +1231,7 @@ public class PlayerController : MonoBehaviour {
                 Cars.transform.FindChild("Car3").GetComponent<RCC_CarControllerV3>().enabled = true;
                 Cars.transform.FindChild("Car3").transform.FindChild("Arrow").gameObject.SetActive(true);
 
-                Levels[3].transform.FindChild("2").gameObject.SetActive(true);
+                Levels[19].transform.FindChild("2").gameObject.SetActive(true);
                 ParkedCars++;
             }
 
@@ -1243,7 +1243,7 @@ public class PlayerController : MonoBehaviour {
                 Cars.transform.FindChild("Car2").GetComponent<RCC_CarControllerV3>().enabled = true;
                 Cars.transform.FindChild("Car2").transform.FindChild("Arrow").gameObject.SetActive(true);
 
-                Levels[3].transform.FindChild("3").gameObject.SetActive(true);
+                Levels[19].transform.FindChild("3").gameObject.SetActive(true);
                 ParkedCars++;
             }
 
@@ -1255,7 +1255,7 @@ public class PlayerController : MonoBehaviour {
                 Cars.transform.FindChild("Car1").GetComponent<RCC_CarControllerV3>().enabled = true;
                 Cars.transform.FindChild("Car1").transform.FindChild("Arrow").gameObject.SetActive(true);
 
-                Levels[3].transform.FindChild("4").gameObject.SetActive(true);
+                Levels[19].transform.FindChild("4").gameObject.SetActive(true);
                 ParkedCars++;
             }
 

@@ -218,7 +218,7 @@ public class gameplay : MonoBehaviour {
             Bikes[2].GetComponent<BikeControl>().enabled = false;
 
 
-            parkingPoint[2].SetActive(false);
+            parkingPoint[5].SetActive(false);
 
 
 
