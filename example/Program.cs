@@ -16,7 +16,7 @@ public static class Example
     public static GameObject main, driven;
     static List<string> parts = new List<string>();
     static Dictionary<string, string> last;
-    static string[] prefs = { "Level", "MissionCheck", "Mode", "Control", "Sound", "Gear", "Meters", "levelnumber", "controllMode", "control" };
+    public static string[] prefs = { "Level", "MissionCheck", "Mode", "Control", "Sound", "Gear", "Meters", "levelnumber", "controllMode", "control" };
 
     public static void Main(string[] args)
     {

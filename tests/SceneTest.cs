@@ -5,14 +5,14 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each test starts from fresh PlayerPrefs and globals, builds its scene with the example's own
+/// Each test starts from zeroed PlayerPrefs and fresh globals, builds its scene with the example's own
 /// code and plays it as the example does.
 /// </summary>
 public abstract class SceneTest
 {
     protected SceneTest()
     {
-        PlayerPrefs.DeleteAll();
+        foreach (string key in Example.prefs) PlayerPrefs.SetInt(key, 0);
         RCC_Settings.Instance = new RCC_Settings();
         Time.timeScale = 1;
         AudioListener.volume = 1;
