@@ -6,7 +6,7 @@ public class CameraAndAdTests : SceneTest
     static RCC_Camera Camera { get { return GameObject.Find("RCCCamera").GetComponent<RCC_Camera>(); } }
 
     [Fact]
-    public void R1_AutoCameraConfig()
+    public void AutoCameraConfig()
     {
         // The part's largest half-extent is 2 unrotated (2.23 turned 30 degrees); the trail is left out.
         Load("camera", "part:4x1.5x2", "trail:30x1x1");
@@ -37,7 +37,7 @@ public class CameraAndAdTests : SceneTest
     }
 
     [Fact]
-    public void A1_AdButtons()
+    public void AdButtons()
     {
         Load("demoTest");
         Do("NativeSmall");

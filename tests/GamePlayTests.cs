@@ -22,7 +22,7 @@ public class GamePlayTests : SceneTest
     }
 
     [Fact]
-    public void G1_LevelStart()
+    public void LevelStart()
     {
         Load("gamePlay", "levelnumber=4");
         Assert.True(On(UI.infoPanel[3]) && On(UI.levels[3]) && On(UI.Cars[2]) && On(UI.Shipparkingsport[2]));
@@ -68,7 +68,7 @@ public class GamePlayTests : SceneTest
     }
 
     [Fact]
-    public void G2_Steering()
+    public void SteeringFollowsTheSavedModeAndBikeLevels()
     {
         Load("gamePlay", "controllMode=1");
         Assert.True(Steering.useSteeringWheelForSteering && !Steering.useAccelerometerForSteering);
@@ -83,7 +83,7 @@ public class GamePlayTests : SceneTest
     }
 
     [Fact]
-    public void G3_CountdownFadesThenFails()
+    public void CountdownFadesThenFails()
     {
         Load("gamePlay", "levelnumber=1");
         Do("1");
@@ -105,7 +105,7 @@ public class GamePlayTests : SceneTest
     }
 
     [Fact]
-    public void G4_PauseHoldsTheCountdownAndResumeLetsItRun()
+    public void PauseHoldsTheCountdownAndResumeLetsItRun()
     {
         Load("gamePlay", "levelnumber=1");
         Do("onPauseClick");
@@ -124,7 +124,7 @@ public class GamePlayTests : SceneTest
     }
 
     [Fact]
-    public void G5_RestartHomeAndNextLevel()
+    public void RestartHomeAndNextLevel()
     {
         Load("gamePlay", "levelnumber=1");
         Do("onPauseClick", "onRestartClick");
@@ -143,7 +143,7 @@ public class GamePlayTests : SceneTest
     }
 
     [Fact]
-    public void G6_TruckLoading()
+    public void TruckLoading()
     {
         Load("gamePlay", "levelnumber=1");
         Do("1", "enter:droppoint");
@@ -182,7 +182,7 @@ public class GamePlayTests : SceneTest
     }
 
     [Fact]
-    public void G7_DrivingToPortCompletes()
+    public void DrivingToPortCompletes()
     {
         foreach ((string level, string port) in new[] { ("levelnumber=3", "enter:seaportp1"), ("levelnumber=8", "enter:trucklvl8parking"), ("levelnumber=5", "enter:seaportp8") })
         {
@@ -194,7 +194,7 @@ public class GamePlayTests : SceneTest
     }
 
     [Fact]
-    public void G8_ShipUnloading()
+    public void ShipUnloading()
     {
         Load("gamePlay", "levelnumber=4", "control=3");
         Do("enter:seaportp4");
@@ -217,7 +217,7 @@ public class GamePlayTests : SceneTest
     }
 
     [Fact]
-    public void G9_CityUnloading()
+    public void CityUnloading()
     {
         Load("gamePlay", "levelnumber=9");
         Do("enter:car1lvl9");
@@ -237,7 +237,7 @@ public class GamePlayTests : SceneTest
     }
 
     [Fact]
-    public void G10_LevelCompletesTwoSecondsLater()
+    public void LevelCompletesTwoSecondsLater()
     {
         Load("gamePlay", "levelnumber=1");
         Do("enter:droppoint2", "1.9");
@@ -277,7 +277,7 @@ public class GamePlayTests : SceneTest
     }
 
     [Fact]
-    public void G11_CrashOnlyIntoFailFails()
+    public void CrashOnlyIntoFailFails()
     {
         Load("gamePlay", "levelnumber=1");
         Do("hit:Wall", "1");
@@ -289,7 +289,7 @@ public class GamePlayTests : SceneTest
     }
 
     [Fact]
-    public void G12_ArrowTurnsTowardTheDropPoint()
+    public void ArrowTurnsTowardTheDropPoint()
     {
         Load("gamePlay", "levelnumber=1");
         Transform arrow = UI.levels[0].transform.FindChild("Arrow");

@@ -20,7 +20,7 @@ public class ParkingTests : SceneTest
     static string[] Textures() { return Player.trn.terrainData.splatPrototypes.Select(s => s.texture.name).ToArray(); }
 
     [Fact]
-    public void P1_LevelStart()
+    public void LevelStart()
     {
         Load("parking", "Level=11", "Mode=1");
         Assert.True(On(Player.Cars));
@@ -39,7 +39,7 @@ public class ParkingTests : SceneTest
     }
 
     [Fact]
-    public void P2_PlayerSettingsOnLoad()
+    public void PlayerSettingsOnLoad()
     {
         Load("parking", "Control=2", "Sound=1", "Gear=1", "Meters=1");
         Assert.True(Steering.useAccelerometerForSteering);
@@ -74,7 +74,7 @@ public class ParkingTests : SceneTest
     }
 
     [Fact]
-    public void P3_CountdownFailsAtZero()
+    public void CountdownFailsAtZero()
     {
         Load("parking", "Level=1", "Mode=2");
         Do("29");
@@ -115,7 +115,7 @@ public class ParkingTests : SceneTest
     }
 
     [Fact]
-    public void P4_ParkingHandsOverThenCompletes()
+    public void ParkingHandsOverThenCompletes()
     {
         Load("parking", "Level=2", "MissionCheck=2");
         Do("CheckWhichLevel");
@@ -170,7 +170,7 @@ public class ParkingTests : SceneTest
     }
 
     [Fact]
-    public void P5_ChangeControlsCycles()
+    public void ChangeControlsCycles()
     {
         Load("parking", "Control=1");
         Do("ChangeControls");
