@@ -462,11 +462,11 @@ public class gameplay : MonoBehaviour {
     {
         if (PlayerPrefs.GetInt("levelnumber") < 10)
         {
-            PlayerPrefs.SetInt("levelnumber", (PlayerPrefs.GetInt("levelnumber") + 1));
+            PlayerPrefs.SetInt("levelnumber", PlayerPrefs.GetInt("levelnumber") + 1);
         }
         else if (PlayerPrefs.GetInt("levelnumber") == 10)
         {
-            PlayerPrefs.SetInt("levelnumber", (PlayerPrefs.GetInt("levelnumber")));
+            PlayerPrefs.SetInt("levelnumber", PlayerPrefs.GetInt("levelnumber"));
         }
     }
 

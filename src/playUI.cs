@@ -104,7 +104,7 @@ public class playUI : MonoBehaviour {
 			
 			// Makes the truck itself the driven vehicle by tagging it Player, making its physics
 			// live and enabling its controller.
-			trucks.gameObject.tag = ("Player");
+			trucks.gameObject.tag = "Player";
 			trucks.GetComponent<Rigidbody> ().isKinematic = false;
 			trucks.GetComponent<RCC_CarControllerV3> ().enabled = true;
 			Trailer_car[0].SetActive(true);
@@ -157,7 +157,7 @@ public class playUI : MonoBehaviour {
 			infoPanel [4].SetActive (true);
 			// Same setup as the truck in level three, but here the cargo ship is the driven
 			// vehicle.
-			CargoShip.gameObject.tag = ("Player");
+			CargoShip.gameObject.tag = "Player";
 			CargoShip.GetComponent<Rigidbody>().isKinematic = false;
 			CargoShip.GetComponent<RCC_CarControllerV3>().enabled = true;
 			shipIncli [0].SetActive (false);
@@ -233,7 +233,7 @@ public class playUI : MonoBehaviour {
 			infoPanel [7].SetActive (true);
 			trucks.transform.position = levels [7].transform.FindChild ("truckpoint").transform.position;
 			trucks.transform.rotation = levels [7].transform.FindChild ("truckpoint").transform.rotation;
-			trucks.gameObject.tag = ("Player");
+			trucks.gameObject.tag = "Player";
 			trucks.GetComponent<Rigidbody> ().isKinematic = false;
 			trucks.GetComponent<RCC_CarControllerV3> ().enabled = true;
 			Trailer_car[0].SetActive(true);
@@ -379,7 +379,7 @@ public class playUI : MonoBehaviour {
 	/// </summary>
 	IEnumerator Timer()
 	{
-		while ((true)) {
+		while (true) {
 			// The first tick comes one second after start, so the text is first written showing
 			// one second less than startTime.
 			yield return new WaitForSeconds (1f);
@@ -388,7 +388,7 @@ public class playUI : MonoBehaviour {
 			// zero-padded, so 125 shows "2:5".
 			var minutes = (int)startTime / 60;
 			var seconds = startTime % 60;
-			string fractions = (seconds).ToString ("f0");
+			string fractions = seconds.ToString ("f0");
 			TimeText.text = minutes.ToString () + ":" + fractions;
 			// Exact float comparison holds because every start time is a whole number and it drops
 			// by exactly 1 each tick.
